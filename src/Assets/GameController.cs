@@ -70,7 +70,7 @@ public class GameController : MonoBehaviour
 
 		// Place the player.
 		int rPlayX = Random.Range(minX + 1, maxX + 1);
-		int rPlayY = Random.Range(minY + 1, maxY + 1);
+		int rPlayY = Random.Range(minY + 1, maxY);
 		player = Instantiate(player, new Vector3(rPlayX, rPlayY, 0), Quaternion.identity) as Transform;
 
 		// Attach some basic parts.
