@@ -129,8 +129,9 @@ public static class Level
 	private static GameObject Label(string name, GameObject parent, string text)
 	{
 		GameObject label = Child(name, parent);
-		Texts.Add(label.AddComponent<Text>());
-		Texts[Texts.Count - 1].text = text;
+		Text shown = label.AddComponent<Text>();
+		shown.text = text;
+		Texts.Add(shown);
 		return label;
 	}
 

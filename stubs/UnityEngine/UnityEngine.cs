@@ -137,7 +137,7 @@ namespace UnityEngine
 			bool received = false;
 			if (activeInHierarchy)
 			{
-				foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+				foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
 					received |= behaviour.Call(methodName, value);
 			}
 			if (!received)
