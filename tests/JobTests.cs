@@ -161,11 +161,8 @@ public class JobTests : Play
 	public void PlayAgainResetsTheStatsAndLoadsTheLevelWithTheTutorial()
 	{
 		Cancel();
-		Controller.warningsSent = 3;
-		Controller.endGame = 0;
 		GameController.scary = 5;
-		Bump();
-		Example.Command("ok");
+		MeetTheHero();
 		Example.Command("scary");
 		Example.Command("ok");
 		Assert.Equal("Play again?", Shown(Controller.verificationBox.GetComponent<Verification>().myWarning));

@@ -63,6 +63,15 @@ public abstract class Play
 		Example.Command("left");
 	}
 
+	// The turn of the hero's arrival, and its warning closed: the hero's panel shows.
+	protected static void MeetTheHero()
+	{
+		Controller.warningsSent = 3;
+		Controller.endGame = 0;
+		Bump();
+		Example.Command("ok");
+	}
+
 	protected static float LeftWall
 	{
 		get { return GameObject.FindGameObjectsWithTag("wall").Min(wall => wall.transform.position.x); }

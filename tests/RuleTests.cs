@@ -30,10 +30,7 @@ public class RuleTests : Play
 		Cancel();
 		Hero.myLevel = 3;
 		Hero.myClass = profession;
-		Controller.warningsSent = 3;
-		Controller.endGame = 0;
-		Bump();
-		Example.Command("ok");
+		MeetTheHero();
 		GameController.scary = stat == Stats.Scariness ? strength : 0;
 		GameController.stealthy = stat == Stats.Stealth ? strength : 0;
 		GameController.cute = stat == Stats.Cuteness ? strength : 0;
