@@ -151,6 +151,7 @@ public class JobTests : Play
 		Assert.Equal("Rupert, a level 5 Warrior, comes into view!", Shown(warning.GetComponent<Verification>().myWarning));
 		Example.Command("ok");
 		Assert.True(Controller.hero.activeSelf);
+		Assert.False(Monster.GetComponent<MonsterBehavior>().inPlayMode);
 		Example.Command("scary");
 		Assert.False(Controller.hero.activeSelf);
 		Assert.Contains("flees the dungeon!", Shown(warning.GetComponent<Verification>().myWarning));

@@ -42,8 +42,7 @@ public class Verification : MonoBehaviour
             hero.SendMessage("AskTactics");
             this.gameObject.SetActive(false);
         }
-
-        if (gameOver)
+        else if (gameOver)
         {
             PlayAgain();
         } else if (newGame) { 
