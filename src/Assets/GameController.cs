@@ -13,10 +13,6 @@ public class GameController : MonoBehaviour
 
 	private int turns;
 
-	static GameController()
-	{
-	}
-	
 	private void StartGame()
 	{
 		int minX = Random.Range(-15, -10);
